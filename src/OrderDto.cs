@@ -1,7 +1,5 @@
-using GALREVAN.Framework.Common.Constant;
 using GALREVAN.Framework.Entities;
 using GALREVAN.Framework.Entities.Enums;
-using GALREVAN.Framework.Entities.Helper;
 using GALREVAN.Framework.Entities.Metadata;
 using GALREVAN.OrderService.Entities.Enums;
 using GALREVAN.OrderService.Entities.Interfaces;

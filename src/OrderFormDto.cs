@@ -90,7 +90,7 @@ namespace GALREVAN.OrderService.Domain
         /// <summary>
         /// Trạng thái củe OrderForm
         /// </summary>
-        public OrderStatusEnum StatusObj { get; set; }
+        public OrderStatusEnum StatusEnumObj { get; set; }
 
         /// <summary>
         /// Metadata cua Order
