@@ -19,13 +19,20 @@ namespace GALREVAN.OrderService.Domain
         }
 
         /// <summary>
-        /// Returns a new, empty OrderAddressDto. The command and the service are not read here.
+        /// Adds the address to its order, or replaces the one with the same OrderAddressId, saves
+        /// the order and answers with the saved address.
         /// </summary>
         public virtual async Task<OrderAddressDto> Handle(OrderAddressSaveCommand command, CancellationToken cancellationToken)
         {
-            var response = new OrderAddressDto() { };
+            var order = await _baseOrderService.FindAsync(command.ApplicationId, (OrderId)command.OrderId) as OrderGroup
+                        ?? throw new ArgumentException("OrderNotFound");
+            var mapper = Mapper();
+            var address = mapper.Map<OrderAddressSaveCommand, OrderAddress>(command);
+            (order.Addresses ??= []).ReplaceOrAdd(address, x => x.OrderAddressId == address.OrderAddressId);
 
-            return response;
+            var saved = (OrderGroup)await _baseOrderService.SaveAsync(command.ApplicationId, order, true, command.Actor);
+
+            return mapper.Map<OrderAddress, OrderAddressDto>(saved.Addresses.Find(x => x.OrderAddressId == address.OrderAddressId));
         }
         /// <summary>
         /// Maps an order save request to an OrderGroup with a mapper that is built fresh for each
@@ -62,6 +69,8 @@ namespace GALREVAN.OrderService.Domain
                 // property is skipped silently and raises no error.
                 cfg.CreateMap<OrderGroup, OrderDto>(MemberList.None);
                 cfg.CreateMap<OrderSaveCommand, OrderGroup>(MemberList.None);
+                cfg.CreateMap<OrderAddressSaveCommand, OrderAddress>(MemberList.None);
+                cfg.CreateMap<OrderAddress, OrderAddressDto>(MemberList.None);
             });
             IMapper mapper = config.CreateMapper();
             return mapper;

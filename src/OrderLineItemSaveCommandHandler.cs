@@ -5,8 +5,8 @@ using GALREVAN.OrderService.Business;
 namespace GALREVAN.OrderService.Domain;
 
 /// <summary>
-/// Line-item save handler; the service is injected but the handler builds its result without
-/// calling it.
+/// Line-item save handler: adds the line item to its order's form, or replaces the one with the
+/// same LineItemId, saves the order and answers with the saved line item.
 /// </summary>
 public class OrderLineItemSaveCommandHandler : IRequestHandler<OrderLineItemSaveCommand, OrderLineItemDto>
 {
@@ -19,8 +19,17 @@ public class OrderLineItemSaveCommandHandler : IRequestHandler<OrderLineItemSave
 
     public virtual async Task<OrderLineItemDto> Handle(OrderLineItemSaveCommand command, CancellationToken cancellationToken)
     {
-        // Returns an empty DTO regardless of the command.
-        return new OrderLineItemDto();
+        var order = await _baseOrderService!.FindAsync(command.ApplicationId, (OrderId)command.OrderId) as OrderGroup
+                    ?? throw new ArgumentException("OrderNotFound");
+        var form = order.OrderForms?.Find(x => x.OrderFormId == command.OrderFormId) ?? throw new ArgumentException("OrderFormNotFound");
+        var mapping = Mapper();
+        var lineItem = mapping.Map<OrderLineItemSaveCommand, OrderLineItem>(command);
+        (form.LineItems ??= []).ReplaceOrAdd(lineItem, x => x.LineItemId == lineItem.LineItemId);
+
+        var saved = (OrderGroup)await _baseOrderService.SaveAsync(command.ApplicationId, order, true, command.Actor);
+
+        var savedForm = saved.OrderForms.Find(x => x.OrderFormId == form.OrderFormId);
+        return mapping.Map<OrderLineItem, OrderLineItemDto>(savedForm.LineItems.Find(x => x.LineItemId == lineItem.LineItemId));
     }
 
     private async Task<OrderGroup?> MappingCommandToOrderGroup(OrderSaveCommand command)
@@ -57,6 +66,8 @@ public class OrderLineItemSaveCommandHandler : IRequestHandler<OrderLineItemSave
             // maps.
             cfg.CreateMap<OrderGroup, OrderDto>(MemberList.None);
             cfg.CreateMap<OrderSaveCommand, OrderGroup>(MemberList.None);
+            cfg.CreateMap<OrderLineItemSaveCommand, OrderLineItem>(MemberList.None);
+            cfg.CreateMap<OrderLineItem, OrderLineItemDto>(MemberList.None);
         });
 
         return mapConfig.CreateMapper();
