@@ -7,7 +7,7 @@ namespace GALREVAN.OrderService.Domain
     /// </summary>
     public class BaseWishlistCommandHandler
     {
-        private readonly IOrderService _orderService;
+        protected readonly IOrderService _orderService;
 
         public BaseWishlistCommandHandler(IOrderService orderService)
         {
