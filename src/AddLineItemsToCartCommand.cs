@@ -16,10 +16,15 @@ namespace GALREVAN.OrderService.Domain
     {
         public AddLineItemsToCartCommandValidator()
         {
+            RuleFor(x => x.LineItems)
+                .NotNull();
+
             // Counts the items with a negative quantity and requires that none exist. A quantity
             // of zero passes this rule, unlike the single-item command.
             RuleFor(x => x.LineItems.Where(z => z.Quantity < 0).Count())
-                .Equal(0);
+                .Equal(0)
+                .OverridePropertyName(nameof(AddLineItemsToCartCommand.LineItems))
+                .When(x => x.LineItems != null);
         }
     }
 }

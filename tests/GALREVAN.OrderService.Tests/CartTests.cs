@@ -40,12 +40,17 @@ public class CartTests
     }
 
     [Fact]
-    public async Task AddLineItemsToCart_AddsEachItem_WithAZeroQuantityPassing()
+    public async Task AddLineItemsToCart_AddsEachItem_WithAZeroQuantityPassing_AndRefusesANegativeOrMissingList()
     {
         var cart = await CartWithThreeItems(Guid.NewGuid().ToString());
 
         Assert.Equal(new[] { "A1", "A2", "A3" }, ItemIds(cart));
         Assert.Equal(3, cart["orderForms"]![0]!["lineItems"]!.AsArray().Select(x => x!["lineItemId"]!.GetValue<Guid>()).Distinct().Count());
+
+        var (status, body) = await Api.Post("AddLineItemsToCartCommand", new { ApplicationId = Api.App, Actor = "u", LineItems = new[] { new { ItemId = "A1", Quantity = -1.0 } } });
+        Assert.Equal((HttpStatusCode.BadRequest, "'Line Items' must be equal to '0'."), (status, (string)body![0]!));
+        (status, body) = await Api.Post("AddLineItemsToCartCommand", new { ApplicationId = Api.App, Actor = "u" });
+        Assert.Equal((HttpStatusCode.BadRequest, "'Line Items' must not be empty."), (status, (string)body![0]!));
     }
 
     [Fact]
