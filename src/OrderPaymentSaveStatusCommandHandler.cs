@@ -57,8 +57,8 @@ public class OrderPaymentSaveStatusCommandHandler : IRequestHandler<OrderPayment
         await _orderCalculator!.RecalculateOrderCompleted(order);
         await _orderService!.SaveAsync(order.ApplicationId, order, true, command.Actor);
 
-        // Every exception in the transaction-control block is swallowed, and the updated payment
-        // is returned even if those records were not touched.
+        // An exception in the transaction-control block reaches the caller; the payment and the
+        // order stay saved.
         try
         {
             // This test uses the status returned by the service, not the status requested in the
@@ -108,6 +108,7 @@ public class OrderPaymentSaveStatusCommandHandler : IRequestHandler<OrderPayment
         }
         catch (Exception)
         {
+            throw;
         }
 
         return await _orderDtoMapper!.MappingResponseOrderPaymentToDto(updatedPayment as OrderPayment)!;

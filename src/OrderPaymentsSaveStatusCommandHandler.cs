@@ -122,6 +122,7 @@ public class OrderPaymentsSaveStatusCommandHandler : IRequestHandler<OrderPaymen
         }
         catch (Exception)
         {
+            throw;
         }
 
         return await _orderDtoMapper.MappingResponseOrderPaymentToDto(updatedPayments.Select(x => x as OrderPayment));

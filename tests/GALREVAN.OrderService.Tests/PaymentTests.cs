@@ -2,8 +2,10 @@ using System.Net;
 using System.Text.Json.Nodes;
 using GALREVAN.Framework.Common;
 using GALREVAN.OrderService.Business.Payment;
+using GALREVAN.OrderService.Domain;
 using GALREVAN.OrderService.Entities;
 using GALREVAN.OrderService.Entities.Enums;
+using Microsoft.Extensions.DependencyInjection;
 
 namespace GALREVAN.OrderService.Tests;
 
@@ -21,6 +23,19 @@ public class PaymentTests
         {
             Id = id, TransactionControlPeriodId = period, TypeTransactionControl = type, Amount = amount, StatusEnumObj = status
         });
+    }
+
+    /// <summary>
+    /// A transaction-control store that can't be reached.
+    /// </summary>
+    private class UnreachableRepository : IPaymentTransactionControlRepository
+    {
+        public Task<PaymentTransactionControl?> FindAsync(Guid applicationId, Guid id) => throw new IOException("unreachable");
+
+        public Task<IEnumerable<PaymentTransactionControl>> FindByPeriodAsync(Guid applicationId, Guid transactionControlPeriodId, string typeTransactionControl) =>
+            throw new IOException("unreachable");
+
+        public Task<PaymentTransactionControl> SaveAsync(Guid applicationId, PaymentTransactionControl entity) => throw new IOException("unreachable");
     }
 
     [Fact]
@@ -117,5 +132,23 @@ public class PaymentTests
         var record = await Api.Service<IPaymentTransactionControlRepository>().FindAsync(Api.App,
             GuidUtils.GenerateGuidFromString(IPaymentTransactionControlRepository.PrefixGenerateId + transactionId));
         Assert.Equal(PaymentStatusEnum.Completed, record!.StatusEnumObj);
+    }
+
+    [Fact]
+    public async Task PaymentStatusChanges_ReportAFailedTransactionControlUpdate()
+    {
+        var order = await Api.SaveOrder("cust-unreachable");
+        var services = Api.Service<IServiceProvider>();
+        var repository = new UnreachableRepository();
+        var single = ActivatorUtilities.CreateInstance<OrderPaymentSaveStatusCommandHandler>(services, repository);
+        var batch = ActivatorUtilities.CreateInstance<OrderPaymentsSaveStatusCommandHandler>(services, repository);
+        var capture = new OrderPaymentSaveStatusCommand { ApplicationId = Api.App, PaymentId = Payment(order, 0)["paymentId"]!.GetValue<Guid>(), StatusEnumObj = PaymentStatusEnum.Captured };
+
+        await Assert.ThrowsAsync<IOException>(() => single.Handle(capture, default));
+        await Assert.ThrowsAsync<IOException>(() => batch.Handle(new OrderPaymentsSaveStatusCommand
+        {
+            ApplicationId = Api.App,
+            Payments = [new OrderPaymentSaveStatusCommand { PaymentId = capture.PaymentId, StatusEnumObj = PaymentStatusEnum.Completed }]
+        }, default));
     }
 }
