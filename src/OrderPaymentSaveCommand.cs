@@ -43,7 +43,7 @@ public class OrderPaymentSaveCommand : BaseOrderCommand, IRequest<OrderPaymentDt
     /// <summary>
     /// The amount of this payment currency
     /// </summary>
-    public float Amount { get; set; }
+    public decimal Amount { get; set; }
 
     /// <summary>
     /// The maximum lengths here limit the payment codes and transaction identifiers.

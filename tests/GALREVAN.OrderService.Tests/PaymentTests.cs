@@ -46,12 +46,12 @@ public class PaymentTests
 
         var (status, added) = await Api.Post("OrderPaymentSaveCommand", new
         {
-            ApplicationId = Api.App, OrderId = order["id"], OrderFormId = form["orderFormId"], Amount = 19.99f,
+            ApplicationId = Api.App, OrderId = order["id"], OrderFormId = form["orderFormId"], Amount = 123456.78m,
             TransactionId = "T-added", StatusEnumObj = "Authorized"
         });
         Assert.Equal(HttpStatusCode.OK, status);
         Assert.NotEqual(Guid.Empty, added!["paymentId"]!.GetValue<Guid>());
-        Assert.Equal(19.99m, added["amount"]!.GetValue<decimal>());
+        Assert.Equal(123456.78m, added["amount"]!.GetValue<decimal>());
         Assert.Equal("Authorized", (string)added["statusEnumObj"]!);
 
         var (_, replaced) = await Api.Post("OrderPaymentSaveCommand", new
@@ -61,7 +61,7 @@ public class PaymentTests
         });
         Assert.Equal("replaced", (string)replaced!["description"]!);
         var payments = (await Get(order))["orderForms"]![1]!["payments"]!.AsArray();
-        Assert.Equal(new[] { 75m, 19.99m }, payments.Select(x => x!["amount"]!.GetValue<decimal>()));
+        Assert.Equal(new[] { 75m, 123456.78m }, payments.Select(x => x!["amount"]!.GetValue<decimal>()));
 
         (status, _) = await Api.Post("OrderPaymentSaveCommand", new { ApplicationId = Api.App, OrderId = Guid.NewGuid(), OrderFormId = form["orderFormId"] });
         Assert.Equal(HttpStatusCode.BadRequest, status);
