@@ -7,9 +7,8 @@ namespace GALREVAN.OrderService.Domain
     {
         public OrderCancellCommandValidator() : base()
         {
-            // Id is a non-nullable Guid, so it is never null. This rule therefore never fails, and
-            // Guid.Empty still passes.
-            RuleFor(x => x.Id).NotNull();
+            // Id is a non-nullable Guid, so an id left out arrives as Guid.Empty and is refused here.
+            RuleFor(x => x.Id).NotEmpty();
         }
     }
 }

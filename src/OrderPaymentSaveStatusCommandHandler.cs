@@ -54,8 +54,11 @@ public class OrderPaymentSaveStatusCommandHandler : IRequestHandler<OrderPayment
         // The order is recalculated and saved before the transaction-control step, so that step
         // failing cannot undo the order update.
         var order = await _orderService!.FindAsync(command.ApplicationId, (OrderId)updatedPayment.OrderId);
-        await _orderCalculator!.RecalculateOrderCompleted(order);
-        await _orderService!.SaveAsync(order.ApplicationId, order, true, command.Actor);
+        if (order != null)
+        {
+            await _orderCalculator!.RecalculateOrderCompleted(order);
+            await _orderService!.SaveAsync(order.ApplicationId, order, true, command.Actor);
+        }
 
         // An exception in the transaction-control block reaches the caller; the payment and the
         // order stay saved.

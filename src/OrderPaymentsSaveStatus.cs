@@ -3,11 +3,12 @@ using FluentValidation;
 namespace GALREVAN.OrderService.Domain;
 
 /// <summary>
-/// Declares no rules of its own; only rules inherited from the base validator apply.
+/// Requires the payments list, on top of the rules inherited from the base validator.
 /// </summary>
 public class OrderPaymentsSaveStatus : BaseCommandValidator<OrderPaymentsSaveStatusCommand>
 {
     public OrderPaymentsSaveStatus()
     {
+        RuleFor(x => x.Payments).NotNull();
     }
 }

@@ -18,7 +18,7 @@ namespace GALREVAN.OrderService.Domain
         {
 
             RuleFor(x => x.LineItemId)
-                .NotNull();
+                .NotEmpty();
         }
     }
 }
