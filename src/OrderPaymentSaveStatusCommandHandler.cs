@@ -70,12 +70,12 @@ public class OrderPaymentSaveStatusCommandHandler : IRequestHandler<OrderPayment
             {
                 // The record is looked up by the payment's transaction-control id; a missing
                 // record is skipped without error.
-                var lineItemId = updatedPayment.GetTransactionControlId();
-                var registerFind = await _paymentTransactionControlRepository.FindAsync(command.ApplicationId, lineItemId);
-                if (registerFind is not null)
+                var transactionControlId = updatedPayment.GetTransactionControlId();
+                var transactionControlEntity = await _paymentTransactionControlRepository.FindAsync(command.ApplicationId, transactionControlId);
+                if (transactionControlEntity is not null)
                 {
-                    registerFind.StatusEnumObj = PaymentStatusEnum.Captured;
-                    await _paymentTransactionControlRepository.SaveAsync(command.ApplicationId, registerFind);
+                    transactionControlEntity.StatusEnumObj = PaymentStatusEnum.Captured;
+                    await _paymentTransactionControlRepository.SaveAsync(command.ApplicationId, transactionControlEntity);
                 }
             }
             
@@ -95,12 +95,12 @@ public class OrderPaymentSaveStatusCommandHandler : IRequestHandler<OrderPayment
                 // If updatedPayment were null, the order lookup above would already have failed.
                 if (updatedPayment is null || updatedPayment.PaymentId == Guid.Empty)
                 {
-                    var registerFind = await _paymentTransactionControlRepository.FindAsync(command.ApplicationId, transactionControlId);
+                    var transactionControlEntity = await _paymentTransactionControlRepository.FindAsync(command.ApplicationId, transactionControlId);
                 
-                    if (registerFind is not null)
+                    if (transactionControlEntity is not null)
                     {
-                        registerFind.StatusEnumObj = PaymentStatusEnum.Captured;
-                        await _paymentTransactionControlRepository.SaveAsync(command.ApplicationId, registerFind);
+                        transactionControlEntity.StatusEnumObj = PaymentStatusEnum.Captured;
+                        await _paymentTransactionControlRepository.SaveAsync(command.ApplicationId, transactionControlEntity);
                     }
                 }
 

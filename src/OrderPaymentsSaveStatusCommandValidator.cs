@@ -5,9 +5,9 @@ namespace GALREVAN.OrderService.Domain;
 /// <summary>
 /// Requires the payments list, on top of the rules inherited from the base validator.
 /// </summary>
-public class OrderPaymentsSaveStatus : BaseCommandValidator<OrderPaymentsSaveStatusCommand>
+public class OrderPaymentsSaveStatusCommandValidator : BaseCommandValidator<OrderPaymentsSaveStatusCommand>
 {
-    public OrderPaymentsSaveStatus()
+    public OrderPaymentsSaveStatusCommandValidator()
     {
         RuleFor(x => x.Payments).NotNull();
     }
