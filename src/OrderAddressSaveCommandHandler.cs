@@ -72,8 +72,7 @@ namespace GALREVAN.OrderService.Domain
                 cfg.CreateMap<OrderAddressSaveCommand, OrderAddress>(MemberList.None);
                 cfg.CreateMap<OrderAddress, OrderAddressDto>(MemberList.None);
             });
-            IMapper mapper = config.CreateMapper();
-            return mapper;
+            return config.CreateMapper();
         }
     }
 }

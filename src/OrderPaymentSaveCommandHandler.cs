@@ -24,12 +24,12 @@ public class OrderPaymentSaveCommandHandler : IRequestHandler<OrderPaymentSaveCo
                     
         // The payment is wrapped in a one-element array, and the order and form ids come from the
         // mapped payment, not from the command directly.
-        var savedPayment = await _orderService.SaveOrderPaymentsAsync(command.ApplicationId, (OrderId)orderPayment.OrderId,
+        var savedPayments = await _orderService.SaveOrderPaymentsAsync(command.ApplicationId, (OrderId)orderPayment.OrderId,
             (OrderFormId)orderPayment.OrderFormId, new[] {orderPayment}, command.Actor);
 
         // FirstOrDefault gives null when the save returns no payments, and that null goes on to
         // the mapper.
-        var orderPaymentResult = savedPayment.FirstOrDefault();
+        var orderPaymentResult = savedPayments.FirstOrDefault();
         
         return await _orderDtoMapper.MappingResponseOrderPaymentToDto(orderPaymentResult as OrderPayment)!;
     }

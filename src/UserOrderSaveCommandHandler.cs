@@ -10,7 +10,7 @@ namespace GALREVAN.OrderService.Domain
     {
         private readonly IOrderService _orderService;
 
-        public UserOrderSaveCommandHandler(GALREVAN.OrderService.Business.IOrderService orderService, IOrderDtoMapper orderDtoMapper)
+        public UserOrderSaveCommandHandler(IOrderService orderService, IOrderDtoMapper orderDtoMapper)
             : base(orderService, orderDtoMapper)
         {
             _orderService = orderService;
